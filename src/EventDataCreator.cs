@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds nothing yet.
+/// </summary>
+public class EventDataCreator
+{
+}
