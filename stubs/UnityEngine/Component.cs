@@ -54,17 +54,24 @@ namespace UnityEngine
 
           public void SetParent(Transform newParent, bool worldPositionStays)
           {
-               if(parent != null)
-                    parent.children.Remove(this);
-               else
-                    Engine.roots.Remove(gameObject);
-
+               Detach();
                parent = newParent;
 
                if(parent != null)
                     parent.children.Add(this);
                else
                     Engine.roots.Add(gameObject);
+          }
+
+          /// <summary>
+          /// Takes this transform out of its parent, or out of the scene's roots.
+          /// </summary>
+          internal void Detach()
+          {
+               if(parent != null)
+                    parent.children.Remove(this);
+               else
+                    Engine.roots.Remove(gameObject);
           }
 
           /// <summary>

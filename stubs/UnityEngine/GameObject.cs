@@ -106,9 +106,7 @@ namespace UnityEngine
                T found = GetComponent<T>();
                foreach(Transform child in transform)
                {
-                    if(found != null)
-                         return found;
-                    if(child.gameObject.activeSelf)
+                    if(found == null && child.gameObject.activeSelf)
                          found = child.gameObject.GetComponentInChildren<T>();
                }
                return found;
@@ -140,10 +138,7 @@ namespace UnityEngine
 
           internal void Remove()
           {
-               if(transform.parent != null)
-                    transform.parent.children.Remove(transform);
-               else
-                    Engine.roots.Remove(this);
+               transform.Detach();
                MarkDestroyed();
           }
 
