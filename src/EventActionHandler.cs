@@ -20,9 +20,10 @@ public static class EventActionHandler
         public static void decrease_health(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:decrease_health"+ amountStr); 
-            // float.Parse uses the current culture and throws on null, empty or malformed text, so
-            // a bad amount in an event script stops the action before the stat changes.
-            float amount = float.Parse(amountStr);
+            // float.Parse reads a dot as the decimal point on any system locale, and throws on null,
+            // empty or malformed text, so a bad amount in an event script stops the action before
+            // the stat changes.
+            float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
             // The state is fetched once to read and again to write. Both fetches must return the
             // same object, or the new value lands on a different state.
             float y = AccessHelper.GameStates.GetPlayerState().Health - amount;
@@ -31,7 +32,7 @@ public static class EventActionHandler
         public static void increase_health(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:increase_health" + amountStr);
-            float amount = float.Parse(amountStr);
+            float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
             float y = AccessHelper.GameStates.GetPlayerState().Health + amount;
             AccessHelper.GameStates.GetPlayerState().Health = y;
 
@@ -39,56 +40,56 @@ public static class EventActionHandler
         public static void decrease_happiness(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:degrease_happiness" + amountStr);
-            float amount = float.Parse(amountStr);
+            float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
             float y = AccessHelper.GameStates.GetPlayerState().Happiness - amount;
             AccessHelper.GameStates.GetPlayerState().Happiness = y;
         }
         public static void increase_happiness(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:increase_happiness" + amountStr);
-            float amount = float.Parse(amountStr);
+            float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
             float y = AccessHelper.GameStates.GetPlayerState().Happiness + amount;
             AccessHelper.GameStates.GetPlayerState().Happiness = y;
         }
         public static void increase_energy(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:increase_energy"+ amountStr);
-            float amount = float.Parse(amountStr);
+            float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
             float y = AccessHelper.GameStates.GetPlayerState().Energy + amount;
             AccessHelper.GameStates.GetPlayerState().Energy = y;
         }
         public static void decrease_energy(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:decrease_energy"+ amountStr);
-            float amount = float.Parse(amountStr);
+            float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
             float y = AccessHelper.GameStates.GetPlayerState().Energy - amount;
             AccessHelper.GameStates.GetPlayerState().Energy = y;
         }
         public static void increase_hunger(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:increase_hunger" + amountStr);
-            float amount = float.Parse(amountStr);
+            float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
             float y = AccessHelper.GameStates.GetPlayerState().Hunger + amount;
             AccessHelper.GameStates.GetPlayerState().Hunger = y;
         }
         public static void decrease_hunger(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:decrease_hunger" + amountStr);
-            float amount = float.Parse(amountStr);
+            float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
             float y = AccessHelper.GameStates.GetPlayerState().Hunger - amount;
             AccessHelper.GameStates.GetPlayerState().Hunger = y;
         }
         public static void increase_money(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:increase_money" + amountStr);
-            float amount = float.Parse(amountStr);
+            float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
             float y = AccessHelper.GameStates.GetPlayerState().Money + amount;
             AccessHelper.GameStates.GetPlayerState().Money = y;
         }
         public static void decrease_money(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:decrease_money" + amountStr);
-            float amount = float.Parse(amountStr);
+            float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
             float y = AccessHelper.GameStates.GetPlayerState().Money - amount;
             AccessHelper.GameStates.GetPlayerState().Money = y;
         }

@@ -85,6 +85,9 @@ public class EventData : ScriptableObject
 
      private void createCauses(XmlNode causesNode, EventAction action)
      {
+          if(causesNode == null)
+               return;
+
           foreach(XmlNode causeNode in causesNode.ChildNodes)
           {
                EventCause cause = new EventCause();
@@ -107,6 +110,9 @@ public class EventData : ScriptableObject
 
      private void createEffects(XmlNode effectsNode, EventAction action)
      {
+          if(effectsNode == null)
+               return;
+
           foreach(XmlNode effectNode in effectsNode.ChildNodes)
           {
                EventEffect effect = new EventEffect();

@@ -50,7 +50,12 @@ public class EventViewController : BaseView
                .GetEventDB()
                     .GetEvent(eventId);
 
-          // A missing id gives a null m_Event and throws here, before the null check below.
+          if(m_Event == null)
+          {
+               Debug.Log("Event is not existing");
+               return;
+          }
+
           var eventImage = Resources.Load<Sprite>("events/images/" + m_Event.Screen);
           if(eventImage== null)
           {
@@ -60,11 +65,9 @@ public class EventViewController : BaseView
           }
           m_EventImage.sprite = eventImage;
 
-          // With no sfx, Resources.Load gets "Audio/sfx/" and PlayOneShot receives no clip.
-          AccessHelper.Audio.EventAudioPlayer().PlayEffect(m_Event.sfx);
-
-          if(m_Event == null)
-               Debug.Log("Event is not existing");
+          // An event with no sfx plays no sound.
+          if(m_Event.sfx != null)
+               AccessHelper.Audio.EventAudioPlayer().PlayEffect(m_Event.sfx);
 
           Debug.Log("EventViewController::StartEvent() called with-> event:" + m_Event.ToString());
 

@@ -45,12 +45,12 @@ public class VacationTime : MonoBehaviour
           }
 
           time += Time.deltaTime;
-          // Leftover time is dropped, so at most one minute passes per frame and the clock runs
-          // slower than MinuteLength suggests.
+          // Leftover time carries over to the next frame, so while frames are shorter than
+          // MinuteLength the clock keeps its rate; at most one minute passes per frame.
           if(time > MinuteLength)
           {
                AddMinute();
-               time = 0;
+               time -= MinuteLength;
           }
 	}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -42,7 +43,7 @@ public class JobTests
      /// </summary>
      private const string TestEvent =
           "<events><event id='broken' root='false'><title>Broken</title><screen>none</screen><description>-</description><actions>" +
-          "<action id='go'><title>Go</title><causes><cause id='no_such_cause'/><cause id='decrease_money'><arg name='amount' value='10'/></cause></causes>" +
+          "<action id='go'><title>Go</title><causes><cause id='no_such_cause'/><cause id='decrease_money'><arg name='amount' value='10'/></cause><cause id='decrease_health'><arg name='amount' value='2.5'/></cause></causes>" +
           "<effects><effect id='no_such_effect'/><effect id='event_finish'/></effects></action>" +
           "<action id='hide'><title>Hide</title><causes/><effects><effect id='hide_event_view'/></effects></action></actions></event></events>";
 
@@ -217,6 +218,19 @@ public class JobTests
           Assert.Contains("hide_valuables called", log);
           Assert.Contains("test1:doorbell, and test2:ignored", log);
           Assert.Equal(90f, Player.Happiness);
+
+          CultureInfo culture = CultureInfo.CurrentCulture;
+          CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+          try
+          {
+               ShowEvent("broken");
+               Choose("Go");
+          }
+          finally
+          {
+               CultureInfo.CurrentCulture = culture;
+          }
+          Assert.Equal(97.5f, Player.Health);
 
           ShowEvent("thief");
           Choose("Shout after him");
