@@ -186,27 +186,27 @@ public static class AccessHelper
           /// </summary>
           public static GameObject GetAudio()
           {
-               GameObject gameGUI = GameObject.Find("Audio");
+               GameObject audio = GameObject.Find("Audio");
 
-               if(!gameGUI)
+               if(!audio)
                {
                     Debug.LogWarning("AccessHelper: Failed to find GameGUI object");
                     return null;
                }
-               return gameGUI;
+               return audio;
           }
 
           public static EventEffectAudio EventAudioPlayer()
           {
-               EventEffectAudio eventViewController = GetAudio().GetComponentInChildren<EventEffectAudio>();
+               EventEffectAudio eventEffectAudio = GetAudio().GetComponentInChildren<EventEffectAudio>();
 
-               if(!eventViewController)
+               if(!eventEffectAudio)
                {
                     Debug.LogWarning("AccessHelper: Failed to retrieve Audio->eventEffectAudio");
                     return null;
                }
 
-               return eventViewController;
+               return eventEffectAudio;
           }
      }
      

@@ -83,18 +83,18 @@ public class EventDB : MonoBehaviour
      /// </summary>
      public Event GetRandomEvent(string tag)
      {
-          List<Event> tagFilteredRootEvents = new List<Event>();
+          List<Event> tagFilteredEvents = new List<Event>();
 
           foreach(Event ev in eventData.EventList)
           {
                Debug.Log("Resulted root event:" + ev.ToString());
                if(tag == ev.tag)
                {
-                    tagFilteredRootEvents.Add(ev);
+                    tagFilteredEvents.Add(ev);
                }
           }
 
-          return tagFilteredRootEvents[ Random.Range(0, tagFilteredRootEvents.Count) ];
+          return tagFilteredEvents[ Random.Range(0, tagFilteredEvents.Count) ];
      }
 
 
