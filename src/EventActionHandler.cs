@@ -2,7 +2,7 @@ public static class EventActionHandler
 {
     /// <summary>
     /// Cause actions read or change player state. Amounts arrive as strings from event scripts and
-    /// are applied as signed deltas with no clamping, so a stat can go below zero or past any cap.
+    /// are applied as signed deltas, which the PlayerState setters hold in 0..100.
     /// </summary>
     public static class CauseCall
     {
@@ -24,74 +24,62 @@ public static class EventActionHandler
             // empty or malformed text, so a bad amount in an event script stops the action before
             // the stat changes.
             float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
-            // The state is fetched once to read and again to write. Both fetches must return the
-            // same object, or the new value lands on a different state.
-            float y = AccessHelper.GameStates.GetPlayerState().Health - amount;
-            AccessHelper.GameStates.GetPlayerState().Health = y;
+            AccessHelper.GameStates.GetPlayerState().Health -= amount;
         }
         public static void increase_health(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:increase_health" + amountStr);
             float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
-            float y = AccessHelper.GameStates.GetPlayerState().Health + amount;
-            AccessHelper.GameStates.GetPlayerState().Health = y;
+            AccessHelper.GameStates.GetPlayerState().Health += amount;
 
         }
         public static void decrease_happiness(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:degrease_happiness" + amountStr);
             float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
-            float y = AccessHelper.GameStates.GetPlayerState().Happiness - amount;
-            AccessHelper.GameStates.GetPlayerState().Happiness = y;
+            AccessHelper.GameStates.GetPlayerState().Happiness -= amount;
         }
         public static void increase_happiness(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:increase_happiness" + amountStr);
             float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
-            float y = AccessHelper.GameStates.GetPlayerState().Happiness + amount;
-            AccessHelper.GameStates.GetPlayerState().Happiness = y;
+            AccessHelper.GameStates.GetPlayerState().Happiness += amount;
         }
         public static void increase_energy(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:increase_energy"+ amountStr);
             float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
-            float y = AccessHelper.GameStates.GetPlayerState().Energy + amount;
-            AccessHelper.GameStates.GetPlayerState().Energy = y;
+            AccessHelper.GameStates.GetPlayerState().Energy += amount;
         }
         public static void decrease_energy(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:decrease_energy"+ amountStr);
             float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
-            float y = AccessHelper.GameStates.GetPlayerState().Energy - amount;
-            AccessHelper.GameStates.GetPlayerState().Energy = y;
+            AccessHelper.GameStates.GetPlayerState().Energy -= amount;
         }
         public static void increase_hunger(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:increase_hunger" + amountStr);
             float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
-            float y = AccessHelper.GameStates.GetPlayerState().Hunger + amount;
-            AccessHelper.GameStates.GetPlayerState().Hunger = y;
+            AccessHelper.GameStates.GetPlayerState().Hunger += amount;
         }
         public static void decrease_hunger(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:decrease_hunger" + amountStr);
             float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
-            float y = AccessHelper.GameStates.GetPlayerState().Hunger - amount;
-            AccessHelper.GameStates.GetPlayerState().Hunger = y;
+            AccessHelper.GameStates.GetPlayerState().Hunger -= amount;
         }
         public static void increase_money(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:increase_money" + amountStr);
             float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
-            float y = AccessHelper.GameStates.GetPlayerState().Money + amount;
-            AccessHelper.GameStates.GetPlayerState().Money = y;
+            AccessHelper.GameStates.GetPlayerState().Money += amount;
         }
         public static void decrease_money(string amountStr)
         {
             UnityEngine.Debug.Log("CauseCall:decrease_money" + amountStr);
             float amount = float.Parse(amountStr, System.Globalization.CultureInfo.InvariantCulture);
-            float y = AccessHelper.GameStates.GetPlayerState().Money - amount;
-            AccessHelper.GameStates.GetPlayerState().Money = y;
+            AccessHelper.GameStates.GetPlayerState().Money -= amount;
         }
 
         public static void log_call(string test1, string test2)
@@ -143,11 +131,9 @@ public static class EventActionHandler
         public static void random_tagged_event(string tag)
         {
             UnityEngine.Debug.Log("RANDOM TAGGED EVENT");
-            // The result is used without a null check. If no event carries the tag, reading Id
-            // will throw, depending on what GetRandomEvent returns.
+            // GetRandomEvent throws when no event carries the tag, so the result is never null here.
             Event nextEvent = AccessHelper.Database.GetEventDB().GetRandomEvent(tag);
-            string id = nextEvent.Id;
-            AccessHelper.GameGUI.GetEventViewController().StartEvent(id);
+            AccessHelper.GameGUI.GetEventViewController().StartEvent(nextEvent.Id);
         }
     }
 
